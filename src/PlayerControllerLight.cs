@@ -209,7 +209,7 @@ public class PlayerControllerLight : MonoBehaviour
         //checks if new highscore has been set before setting new stars achieved to the best on that level
         if (besttimer == thistimer)
         {
-            PlayerPrefs.SetInt("Lightstars" + current.ToString(), stars);
+            PlayerPrefs.SetInt("LightStars" + current.ToString(), stars);
         }
 
         //Sets the current type of level to smoothen fade transition at the end of the level

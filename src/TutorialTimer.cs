@@ -11,6 +11,9 @@ public class TutorialTimer : MonoBehaviour {
 
 	public Text timertext;
 	public Text besttime;
+	// The mode's keys for the level being played and its best time; light and cube level scenes set their own.
+	public string CurrentKey = "current";
+	public string BestKey = "levelbest";
 	private float starttime;
 	private float besttimer;
 	private bool finished;
@@ -23,7 +26,7 @@ public class TutorialTimer : MonoBehaviour {
 	
 	void Start () {
 		starttime = Time.time;
-		current = PlayerPrefs.GetInt("current", 0);
+		current = PlayerPrefs.GetInt(CurrentKey, 0);
 		Bestcalc();
 	}
 
@@ -38,9 +41,9 @@ public class TutorialTimer : MonoBehaviour {
 		// key is absent.
 		if (besttimer == 0.0f || besttimer > t)
 		{
-			PlayerPrefs.SetFloat("levelbest" + current.ToString(), t);
+			PlayerPrefs.SetFloat(BestKey + current.ToString(), t);
 		}
-		else PlayerPrefs.SetFloat("levelbest" + current.ToString(), besttimer);
+		else PlayerPrefs.SetFloat(BestKey + current.ToString(), besttimer);
 		
 		timertext.color = Color.yellow;
 		finished = true;
@@ -48,9 +51,9 @@ public class TutorialTimer : MonoBehaviour {
 
 	public void Bestcalc()
 	{
-		if (PlayerPrefs.HasKey("levelbest" + current.ToString()))
+		if (PlayerPrefs.HasKey(BestKey + current.ToString()))
 		{
-		besttimer = PlayerPrefs.GetFloat("levelbest" + current.ToString());
+		besttimer = PlayerPrefs.GetFloat(BestKey + current.ToString());
 		besttime.text = "Best: " + besttimer.ToString("f2") + "s";
 		}
 		else besttime.text = "Best: --";
