@@ -9,8 +9,10 @@ public class LeaderBoards : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StarBoardUpdate();
-		RushBoardUpdate();
+		Social.localUser.Authenticate((bool success) => {
+			StarBoardUpdate();
+			RushBoardUpdate();
+		});
 		
 	}
 	
@@ -50,7 +52,7 @@ public class LeaderBoards : MonoBehaviour {
 			} 
 
 			// Reporting happens only when signed in; success or failure is only logged.
-			Social.ReportScore (Stars, "STARS_LEADERBOARD_ID", (bool success) => {
+			Social.ReportScore (Stars, TGPS.leaderboard_total_stars, (bool success) => {
 				if(success) {
 					Debug.Log("Update Score Success");}
 				else {
@@ -65,7 +67,7 @@ public class LeaderBoards : MonoBehaviour {
 		if (Social.localUser.authenticated){
 			RushScore = PlayerPrefs.GetInt("WeekScore", 0);
 
-			Social.ReportScore (RushScore, "RUSH_LEADERBOARD_ID", (bool success) => {
+			Social.ReportScore (RushScore, TGPS.leaderboard_weekly_gold_rush_score, (bool success) => {
 				if(success) {
 					Debug.Log("Update Score Success");}
 				else {
