@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
@@ -173,15 +174,10 @@ public class LightLevelTests
         Assert.Equal(3, PlayerPrefs.GetInt("LightStars1"));
 
         Engine.Load("Light Levels");
-        var button = Obj("Level 1");
-        var stars = new[] { Image(), Image(), Image() };
-        Wire(button.AddComponent<LevelManagerLight>(), ("Level", 1), ("star1", stars[0]), ("star2", stars[1]),
-            ("star3", stars[2]), ("LvlBtn", button.AddComponent<Button>()));
-        var unlock = Obj("Cube Mode").AddComponent<UnlockGamemode>();
-        Wire(unlock, ("ModeNum", 3), ("ModeNameText", Obj("Name")), ("LockImage", Obj("Lock")), ("ButtonManager", Obj("Buttons")),
-            ("StarCountObj", Obj("Count")), ("StarCountTxt", Text()), ("StarToGoObj", Obj("To Go")), ("StarToGoTxt", Text()));
+        var levelButton = LevelButton<LevelManagerLight>(1);
+        var unlock = Unlock(3, Obj("Buttons"));
         Engine.Step();
-        Assert.Equal(new[] { White, White, White }, new[] { Colour(stars[0]), Colour(stars[1]), Colour(stars[2]) });
+        Assert.Equal(new[] { White, White, White }, levelButton.Stars.Select(Colour));
         Assert.StartsWith("47 more", unlock.StarToGoTxt.text);
     }
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using StandIn;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static Scenes;
 
@@ -20,25 +19,9 @@ public class ModeSelectTests
         control = Obj("Buttons").AddComponent<ModeControl>();
         control.countText = Text();
         control.FadeObj = Fade();
-        light = Unlock(2);
-        cube = Unlock(3);
+        light = Unlock(2, control.gameObject);
+        cube = Unlock(3, control.gameObject);
         Engine.Step();
-    }
-
-    UnlockGamemode Unlock(int mode)
-    {
-        var unlock = Obj("Mode " + mode).AddComponent<UnlockGamemode>();
-        unlock.ModeNum = mode;
-        unlock.ModeNameText = Obj("Name");
-        unlock.LockImage = Obj("Lock");
-        unlock.LockImage.SetActive(false);
-        unlock.ButtonManager = control.gameObject;
-        unlock.StarCountObj = Obj("Star Count");
-        unlock.StarCountTxt = Text();
-        unlock.StarToGoObj = Obj("Stars To Go");
-        unlock.StarToGoObj.SetActive(false);
-        unlock.StarToGoTxt = Text();
-        return unlock;
     }
 
     static string ToGo(int stars) => stars + " more   " + Environment.NewLine + "to go!";
@@ -105,22 +88,16 @@ public class LevelSelectTests
         PlayerPrefs.SetInt(progressKey, 2);
         var control = Obj("Level Select").AddComponent<TControl>();
         Wire(control, ("countText", Text()), ("FadeObj", Fade()));
-        var stars = new GameObject[4][];
-        var buttons = new Button[4];
-        for (int level = 1; level <= 3; level++)
-        {
-            var button = Obj("Level " + level);
-            stars[level] = new[] { Image(), Image(), Image() };
-            Wire(button.AddComponent<TManager>(), ("Level", level), ("star1", stars[level][0]), ("star2", stars[level][1]),
-                ("star3", stars[level][2]), ("LvlBtn", buttons[level] = button.AddComponent<Button>()));
-        }
+        var level1 = LevelButton<TManager>(1);
+        var level2 = LevelButton<TManager>(2);
+        var level3 = LevelButton<TManager>(3);
         Engine.Step();
 
-        Assert.Equal(new[] { White, White, White }, stars[1].Select(Colour));
-        Assert.Equal(new[] { White, White, Grey }, stars[2].Select(Colour));
-        Assert.Equal(new[] { Grey, Grey, Grey }, stars[3].Select(Colour));
-        Assert.True(buttons[2].interactable);
-        Assert.False(buttons[3].interactable);
+        Assert.Equal(new[] { White, White, White }, level1.Stars.Select(Colour));
+        Assert.Equal(new[] { White, White, Grey }, level2.Stars.Select(Colour));
+        Assert.Equal(new[] { Grey, Grey, Grey }, level3.Stars.Select(Colour));
+        Assert.True(level2.Button.interactable);
+        Assert.False(level3.Button.interactable);
 
         pressLevel2(control);
         Assert.Equal(2, PlayerPrefs.GetInt(currentKey));

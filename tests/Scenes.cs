@@ -62,6 +62,34 @@ public static class Scenes
         for (int level = 1; total > 0; level++, total -= 3) PlayerPrefs.SetInt(key + level, Math.Min(3, total));
     }
 
+    /// <summary>A level-select button with the mode's level manager and its three star images.</summary>
+    public static (GameObject[] Stars, Button Button) LevelButton<TManager>(int level) where TManager : MonoBehaviour, new()
+    {
+        var button = Obj("Level " + level);
+        var stars = new[] { Image(), Image(), Image() };
+        var lvlBtn = button.AddComponent<Button>();
+        Wire(button.AddComponent<TManager>(), ("Level", level), ("star1", stars[0]), ("star2", stars[1]), ("star3", stars[2]),
+            ("LvlBtn", lvlBtn));
+        return (stars, lvlBtn);
+    }
+
+    /// <summary>A mode's panel on the mode select, with its lock and star texts, telling the buttons when it is locked.</summary>
+    public static UnlockGamemode Unlock(int mode, GameObject buttons)
+    {
+        var unlock = Obj("Mode " + mode).AddComponent<UnlockGamemode>();
+        unlock.ModeNum = mode;
+        unlock.ModeNameText = Obj("Name");
+        unlock.LockImage = Obj("Lock");
+        unlock.LockImage.SetActive(false);
+        unlock.ButtonManager = buttons;
+        unlock.StarCountObj = Obj("Star Count");
+        unlock.StarCountTxt = Text();
+        unlock.StarToGoObj = Obj("Stars To Go");
+        unlock.StarToGoObj.SetActive(false);
+        unlock.StarToGoTxt = Text();
+        return unlock;
+    }
+
     /// <summary>The ball of a level scene with the mode's controller and a timer set to the mode's keys.</summary>
     public static Level<T> Level<T>(string currentKey = "current", string bestKey = "levelbest") where T : MonoBehaviour, new()
     {
