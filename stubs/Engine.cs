@@ -71,7 +71,7 @@ namespace StandIn
         public static void Step()
         {
             frame++;
-            Time.time = (float)(frame * 0.02);
+            Time.time = (float)(frame * 0.02); // FrameTime in double, so that 30 frames make 0.6f
             Time.deltaTime = FrameTime;
             var live = Behaviours.ToArray();
             foreach (var behaviour in live)
