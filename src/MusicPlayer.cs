@@ -13,6 +13,7 @@ public class MusicPlayer : MonoBehaviour
     public GameObject Sound;
     //defensive
     private bool done;
+    private bool fading;
     private float MusicFade = 0.7f;
 
     //Creates Music objects that persist between scenes
@@ -43,9 +44,12 @@ public class MusicPlayer : MonoBehaviour
         //Fades the sound oof when in a level
         if (level.Length >= 1)
         {
-            // Runs every frame while in a level, so a new fade coroutine is started each frame
-            // until the object is switched off.
-            FadeSound();
+            // Runs every frame while in a level, so the fade is started only on the first of them.
+            if (fading == false)
+            {
+                fading = true;
+                FadeSound();
+            }
             if (done == true)
             {
                 Sound.SetActive(false);
@@ -56,6 +60,7 @@ public class MusicPlayer : MonoBehaviour
         {
             //Set volume
             MusicFade = 0.7f;
+            fading = false;
             // Leaving a level restores full menu volume and the 0.7s fade length.
             Self.volume = 0.7f;
         }

@@ -330,11 +330,11 @@ public class TutorialController : MonoBehaviour
 			ContinuePressed = false;
 			SendMessage("Screen");
 		}
-		// While a hint is open, each coroutine parks here, polling every 0.1s until TutorialClose
-		// sets ContinuePressed.
-		while (ContinuePressed==false)
+		// While a hint is open, each coroutine ends here, so none is left to push the ball when
+		// TutorialClose sets ContinuePressed.
+		if (ContinuePressed==false)
 		{
-			yield return new WaitForSeconds(.1f);
+			yield break;
 		}
 
 		if (win) { yield break; }

@@ -71,7 +71,7 @@ public class UnlockGamemode : MonoBehaviour {
 				LockImage.SetActive(true);
 				StarCountObj.SetActive(false);
 				StarToGoObj.SetActive(true);
-				StarToGoTxt.text = (50 - StandardStars - LightStars).ToString() + " more   " + System.Environment.NewLine + "to go!";
+				StarToGoTxt.text = (50 - Stars).ToString() + " more   " + System.Environment.NewLine + "to go!";
 				ButtonManager.SendMessage("Locked" + ModeNum.ToString());
 			}
 			else StarCountTxt.text = CubeStars.ToString() + " / 15";

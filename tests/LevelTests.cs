@@ -122,11 +122,13 @@ public class TutorialTests
             Assert.Same(pictures[i], picture.GetComponent<Image>().sprite);
             float opened = Time.time;
             var held = level.Ball.transform.position;
-            Engine.Run(0.5f);
+            Engine.Run(2f);
             Assert.Equal(held, level.Ball.transform.position);
             level.Controller.TutorialClose();
             Assert.False(panel.activeSelf);
             paused += Time.time - opened;
+            Engine.Run(0.1f);
+            Near(-1.5f, level.Ball.GetComponent<Rigidbody>().velocity.z); // one push a frame, none saved up
         }
         Engine.Run(0.2f);
         float shown = float.Parse(level.Timer.timertext.text.TrimEnd('s'), CultureInfo.InvariantCulture);
