@@ -274,10 +274,10 @@ public class PlayerController : MonoBehaviour
             {
                 float moveHorizontal = Input.GetAxis("Horizontal");
                 float moveVertical = Input.GetAxis("Vertical");
-                Vector3 ammo = new Vector3(moveHorizontal, 0.0f, moveVertical);
+                Vector3 keyMovement = new Vector3(moveHorizontal, 0.0f, moveVertical);
                 // On PC, the axis force is applied here, and the last tilt vector below is applied
                 // as well.
-                rb.AddForce(ammo * speed);
+                rb.AddForce(keyMovement * speed);
             }
             else
             {

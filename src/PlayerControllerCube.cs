@@ -286,8 +286,8 @@ public class PlayerControllerCube : MonoBehaviour
             {
                 float moveHorizontal = Input.GetAxis("Horizontal");
                 float moveVertical = Input.GetAxis("Vertical");
-                Vector3 ammo = new Vector3(moveHorizontal, 0.0f, moveVertical);
-                rb.AddForce(ammo * speed);
+                Vector3 keyMovement = new Vector3(moveHorizontal, 0.0f, moveVertical);
+                rb.AddForce(keyMovement * speed);
             }
             else
             {

@@ -34,7 +34,7 @@ public class TutorialController : MonoBehaviour
 	private bool pause;
 	private bool PC;
 	private Vector3 movement;
-	private Vector3 movemento;
+	private Vector3 keyMovement;
 	private bool nxt;
 	private bool check = true;
 	public GameObject TutorialPanel;
@@ -240,7 +240,7 @@ public class TutorialController : MonoBehaviour
 		TutorialPanel.SetActive(false);
 		ContinuePressed = true;
 		movement = new Vector3(0f, 0f, 0f);
-		movemento = new Vector3(0f, 0f, 0f);
+		keyMovement = new Vector3(0f, 0f, 0f);
 		// After the first hint closes, play runs at 15, double the starting speed of 7.5.
 		speed = 15;
 		stop = false;
@@ -283,7 +283,7 @@ public class TutorialController : MonoBehaviour
 			phrase = 0;
 			speed = 0f;
 			movement = new Vector3(0f, 0f, 0f);
-			movemento = new Vector3(0f, 0f, 0f);
+			keyMovement = new Vector3(0f, 0f, 0f);
 			stop = true;
 			SendMessage("ImageSwitcher");
 			TutorialPanel.SetActive(true);
@@ -296,7 +296,7 @@ public class TutorialController : MonoBehaviour
 			phrase = 0;
 			speed = 0f;
 			movement = new Vector3(0f, 0f, 0f);
-			movemento = new Vector3(0f, 0f, 0f);
+			keyMovement = new Vector3(0f, 0f, 0f);
 			stop = true;
 			SendMessage("ImageSwitcher");
 			TutorialPanel.SetActive(true);
@@ -309,7 +309,7 @@ public class TutorialController : MonoBehaviour
 			phrase = 0;
 			speed = 0f;
 			movement = new Vector3(0f, 0f, 0f);
-			movemento = new Vector3(0f, 0f, 0f);
+			keyMovement = new Vector3(0f, 0f, 0f);
 			stop = true;
 			SendMessage("ImageSwitcher");
 			TutorialPanel.SetActive(true);
@@ -322,7 +322,7 @@ public class TutorialController : MonoBehaviour
 			phrase = 0;
 			speed = 0f;
 			movement = new Vector3(0f, 0f, 0f);
-			movemento = new Vector3(0f, 0f, 0f);
+			keyMovement = new Vector3(0f, 0f, 0f);
 			stop = true;
 			SendMessage("ImageSwitcher");
 			TutorialPanel.SetActive(true);
@@ -347,8 +347,8 @@ public class TutorialController : MonoBehaviour
 		{
 			float moveHorizontal = Input.GetAxis ("Horizontal");
 			float moveVertical = Input.GetAxis ("Vertical");
-			movemento = new Vector3(moveHorizontal, 0.0f, moveVertical);
-			rb.AddForce (movemento * speed);
+			keyMovement = new Vector3(moveHorizontal, 0.0f, moveVertical);
+			rb.AddForce (keyMovement * speed);
 		}
 		else
 		{
